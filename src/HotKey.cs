@@ -77,6 +77,7 @@ namespace KanColleScreenShot
 		{
 			this.handle = handle;
 			isRegisterd = false;
+			SetKeys(modifier, key);
 		}
 
 		/// <summary>
@@ -149,6 +150,19 @@ namespace KanColleScreenShot
 			{
 				mod++;
 			}
+			if (Array.IndexOf(modifier, Keys.Control) >= 0)
+			{
+				mod |= MOD_CONTROL;
+			}
+			if (Array.IndexOf(modifier, Keys.Shift) >= 0)
+			{
+				mod |= MOD_SHIFT;
+			}
+			if (Array.IndexOf(modifier, Keys.LWin) >= 0 || Array.IndexOf(modifier, Keys.RWin) >= 0)
+			{
+				mod |= MOD_WIN;
+			}
+			SetKeys(mod, key);
 		}
 
 		/// <summary>
@@ -160,8 +174,8 @@ namespace KanColleScreenShot
 			{
 				return false;
 			}
-			isRegisterd = UnregisterHotKey(handle, hotKeyId);
-			return isRegisterd;
+			isRegisterd = !UnregisterHotKey(handle, hotKeyId);
+			return !isRegisterd;
 		}
 
 		#region プロパティ
