@@ -143,7 +143,6 @@ namespace KanColleScreenShot
             // title exists. Otherwise the settings window stays open.
             if (!shotSet.Title.Equals(""))
             {
-                StartKeyWatch(shotSet);
                 CloseSetting();
             }
             SetToolTip(toolTip1);
