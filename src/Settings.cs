@@ -124,7 +124,7 @@ namespace KanColleScreenShot
 		/// </summary>
 		public Settings()
 		{
-			mainPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\screenshot";
+			mainPath = Path.GetDirectoryName(Application.ExecutablePath) + Path.DirectorySeparatorChar + "screenshot";
 			subPath = mainPath;
 		}
 
