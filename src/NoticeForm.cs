@@ -38,8 +38,9 @@ namespace KanColleScreenShot
 
             int width = lb_names.Width;
             int bottom = lb_names.Bottom;
-            pb_thumbnail.Visible = withThumbnail && thumbnail != null;
-            if (pb_thumbnail.Visible)
+            bool showThumbnail = withThumbnail && thumbnail != null;
+            pb_thumbnail.Visible = showThumbnail;
+            if (showThumbnail)
             {
                 pb_thumbnail.Image = thumbnail;
                 pb_thumbnail.Location = new Point(MARGIN, bottom + MARGIN);
