@@ -39,8 +39,8 @@ namespace KanColleScreenShot
 
         /// <summary>
         /// Cuts out the width × height block that is framed on all four sides by at least one pixel
-        /// of the background colour, the first such place from the top left. When there is none,
-        /// an unchanged copy of the image is returned.
+        /// of the background colour and is not background all over, the first such place from the
+        /// top left. When there is none, an unchanged copy of the image is returned.
         /// </summary>
         public static Bitmap Triming(Bitmap image, Color background, int width, int height)
         {
@@ -56,10 +56,12 @@ namespace KanColleScreenShot
                 image.UnlockBits(data);
 
                 // right[i] and down[i]: how many background pixels run from pixel i to the right
-                // and downwards, pixel i included.
+                // and downwards, pixel i included. others[(y + 1) * (w + 1) + x + 1]: how many
+                // pixels above and left of (x, y), itself included, are not background.
                 int bg = background.ToArgb() & 0xFFFFFF;
                 int[] right = new int[w * h];
                 int[] down = new int[w * h];
+                int[] others = new int[(w + 1) * (h + 1)];
                 for (int y = h - 1; y >= 0; y--)
                 {
                     for (int x = w - 1; x >= 0; x--)
@@ -71,6 +73,10 @@ namespace KanColleScreenShot
                         down[i] = y + 1 < h ? down[i + w] + 1 : 1;
                     }
                 }
+                for (int y = 0; y < h; y++)
+                    for (int x = 0; x < w; x++)
+                        others[(y + 1) * (w + 1) + x + 1] = others[y * (w + 1) + x + 1] + others[(y + 1) * (w + 1) + x]
+                            - others[y * (w + 1) + x] + (right[y * w + x] == 0 ? 1 : 0);
 
                 for (int y = 1; y + height < h; y++)
                 {
@@ -79,7 +85,9 @@ namespace KanColleScreenShot
                         int topLeft = (y - 1) * w + x - 1;
                         if (right[topLeft] >= width + 2 && down[topLeft] >= height + 2
                             && right[topLeft + (height + 1) * w] >= width + 2
-                            && down[topLeft + width + 1] >= height + 2)
+                            && down[topLeft + width + 1] >= height + 2
+                            && others[(y + height) * (w + 1) + x + width] - others[y * (w + 1) + x + width]
+                                - others[(y + height) * (w + 1) + x] + others[y * (w + 1) + x] > 0)
                         {
                             return image.Clone(new Rectangle(x, y, width, height), image.PixelFormat);
                         }
