@@ -689,8 +689,10 @@ namespace KanColleScreenShot
 
         private void CloseSetting()
         {
-            Visible = false;
+            // ShowInTaskbar recreates the window; Mono maps the new one even when hidden, so it
+            // changes before the window hides.
             ShowInTaskbar = false;
+            Visible = false;
             WindowState = FormWindowState.Minimized;
             StartKeyWatch(shotSet);
         }

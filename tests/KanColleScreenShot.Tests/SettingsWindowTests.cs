@@ -50,6 +50,7 @@ public class SettingsWindowTests
             Assert.True(Ui.WaitFor(() => File.Exists(App.SettingPath)));
             Assert.True(Directory.Exists(main) && Directory.Exists(sub));
             Assert.False(Ui.Run(() => app.Form.Visible));
+            Assert.True(Ui.WaitFor(() => ProgramProcess.VisibleWindow("艦撮 - 設定") == null));
 
             Form1 next = Ui.Run(() => new Form1());
             try
