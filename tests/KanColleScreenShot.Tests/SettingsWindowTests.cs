@@ -207,6 +207,7 @@ public class SettingsWindowTests
     [Fact]
     public void NameRuleDialogTakesOnlyValidRulesAndCancelKeepsTheOld()
     {
+        using (GameWindow game = new GameWindow("TestGame"))
         using (App app = new App())
         {
             string oldRule = Ui.Get<string>(app.Form, "mainNameRule");
@@ -234,6 +235,21 @@ public class SettingsWindowTests
             Ui.Post(() => Ui.Get<Button>(dialog, "bt_cancel").PerformClick());
             Assert.True(Ui.WaitFor(() => !Ui.Run(() => dialog.Visible)));
             Assert.Equal(@"game_\2n", Ui.Get<string>(app.Form, "mainNameRule"));
+
+            // The next shot after 設定 is named by the accepted rule.
+            Directory.CreateDirectory(app.MainFolder);
+            Ui.Run(() =>
+            {
+                app.Control<ComboBox>("com_window").Text = "TestGame";
+                app.Control<CheckBox>("cb_onlyActive").Checked = false;
+                app.Control<CheckBox>("cb_showNotice").Checked = false;
+                app.Control<TextBox>("tb_main_path").Text = app.MainFolder;
+            });
+            app.Click("bt_set");
+            Assert.True(Ui.WaitFor(() => !Ui.Run(() => app.Form.Visible)));
+            Ui.Press("Print");
+            Assert.True(Ui.WaitFor(() => app.Files().Length == 1));
+            Assert.Equal(new[] { "game_00.bmp" }, app.Files());
         }
     }
 }
