@@ -295,7 +295,7 @@ namespace KanColleScreenShot
             set.Width = (int)num_width.Value;
             set.MainNameRule = mainNameRule;
             set.SubNameRule = subNameRule;
-            set.ScreenShotKey = sskeys;
+            set.ScreenShotKey = GetKeys();
             set.ShowNotice = cb_showNotice.Checked;
             set.ShowNoticeWithThumbnail = cb_showNoticeWithThumbnail.Checked;
             set.ThumbnailIsLink = cb_thumbnailIsLink.Checked;

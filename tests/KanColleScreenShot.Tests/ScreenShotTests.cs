@@ -100,14 +100,24 @@ public class ScreenShotTests
     }
 
     [Fact]
-    public void OnlyTheSavedCombinationTakesAShot()
+    public void OnlyTheCombinationSavedFromTheKeyTabTakesAShot()
     {
         using (GameWindow game = new GameWindow("TestGame"))
-        using (App app = new App("TestGame", s => s.ScreenShotKey = new[] { Keys.ControlKey, Keys.F5 }))
+        using (App app = new App("TestGame"))
         {
+            Directory.CreateDirectory(app.MainFolder);
+            app.Click("toolStripMenuItem_openSetting");
+            Assert.True(Ui.WaitFor(() => Ui.Run(() => app.Form.Visible)));
+            Ui.Run(() =>
+            {
+                app.Control<CheckBox>("cb_ctrl").Checked = true;
+                app.Control<ComboBox>("com_keys").SelectedItem = "F5";
+            });
+            app.Click("bt_set");
+            Assert.True(Ui.WaitFor(() => !Ui.Run(() => app.Form.Visible)));
             Ui.Press("F5");
             Ui.Press("ctrl+shift+F5");
-            Ui.Press("ctrl+Print");
+            Ui.Press("Print");
             Thread.Sleep(1000);
             Assert.Empty(app.Files());
 

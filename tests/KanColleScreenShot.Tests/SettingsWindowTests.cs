@@ -38,7 +38,6 @@ public class SettingsWindowTests
                 Ui.Set(app.Form, "subNameRule", @"sub_\4y");
                 app.Control<CheckBox>("cb_ctrl").Checked = true;
                 app.Control<ComboBox>("com_keys").SelectedItem = "F5";
-                Ui.Set(app.Form, "sskeys", app.Form.GetKeys());
                 app.Control<CheckBox>("cb_showNoticeWithNames").Checked = false;
                 app.Control<CheckBox>("cb_thumbnailIsLink").Checked = false;
                 app.Control<CheckBox>("cb_showNoticeDuringSuccessing").Checked = true;
