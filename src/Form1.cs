@@ -699,6 +699,7 @@ namespace KanColleScreenShot
 
         private void EndProcess()
         {
+            StopKeyWatch();
             notifyIcon1.Visible = false;
             Application.Exit();
         }

@@ -117,6 +117,15 @@ class ProgramProcess : IDisposable
         return handle == IntPtr.Zero ? null : handle.ToInt64().ToString();
     }
 
+    /// <summary>Clicks a window at that distance from its bottom right corner.</summary>
+    public static void ClickFromBottomRight(string window, int x, int y)
+    {
+        Process geometry = Process.Start(new ProcessStartInfo("xdotool", "getwindowgeometry --shell " + window) { UseShellExecute = false, RedirectStandardOutput = true });
+        string[] lines = geometry.StandardOutput.ReadToEnd().Split('\n');
+        Func<string, int> value = name => int.Parse(Array.Find(lines, l => l.StartsWith(name + "=")).Substring(name.Length + 1));
+        Ui.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + value("WIDTH") - x, value("Y") + value("HEIGHT") - y));
+    }
+
     public void Dispose()
     {
         Stop();

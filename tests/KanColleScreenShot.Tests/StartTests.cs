@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using KanColleScreenShot;
 using Xunit;
 
@@ -19,11 +20,44 @@ public class StartTests
             Assert.True(Ui.WaitFor(() => (window = ProgramProcess.VisibleWindow("艦撮 - 設定")) != null, 30000));
 
             // 終了 sits at the bottom right of the settings window.
-            Process geometry = Process.Start(new ProcessStartInfo("xdotool", "getwindowgeometry --shell " + window) { UseShellExecute = false, RedirectStandardOutput = true });
-            string[] lines = geometry.StandardOutput.ReadToEnd().Split('\n');
-            Func<string, int> value = name => int.Parse(Array.Find(lines, l => l.StartsWith(name + "=")).Substring(name.Length + 1));
-            Ui.Xdotool(string.Format("mousemove {0} {1} click 1", value("X") + value("WIDTH") - 30, value("Y") + value("HEIGHT") - 12));
+            ProgramProcess.ClickFromBottomRight(window, 30, 12);
             Assert.True(Ui.WaitFor(() => program.HasExited, 15000));
+        }
+    }
+
+    [Fact]
+    public void 終了FromTheTrayAfterTheSettingsWindowWasClosedLeavesNoErrorLog()
+    {
+        using (Process tray = Process.Start(new ProcessStartInfo("trayer", "--edge top --align right") { UseShellExecute = false }))
+        using (ProgramProcess program = new ProgramProcess())
+        {
+            try
+            {
+                Form1.WriteSettingFile(program.SettingPath, App.Saved("TestGameEnd", program.Folder));
+                program.Start();
+                // The icon sits at the right end of trayer's panel; a double click opens the settings window.
+                string icon = (Screen.PrimaryScreen.Bounds.Width - 13) + " 13";
+                string window = null;
+                Assert.True(Ui.WaitFor(() =>
+                {
+                    Ui.Xdotool("mousemove " + icon + " click --repeat 2 --delay 80 1");
+                    return (window = ProgramProcess.VisibleWindow("艦撮 - 設定")) != null;
+                }, 30000));
+                // キャンセル, left of 終了, hides it and watches the key again.
+                ProgramProcess.ClickFromBottomRight(window, 120, 12);
+                Assert.True(Ui.WaitFor(() => ProgramProcess.VisibleWindow("艦撮 - 設定") == null));
+
+                // 終了 is the last item of the icon's menu.
+                Ui.Xdotool("mousemove " + icon + " click 3");
+                Thread.Sleep(1000);
+                Ui.Xdotool("key Up Return");
+                Assert.True(Ui.WaitFor(() => program.HasExited, 15000));
+                Assert.False(File.Exists(Path.Combine(program.Folder, "kcss_errors.log")));
+            }
+            finally
+            {
+                tray.Kill();
+            }
         }
     }
 
