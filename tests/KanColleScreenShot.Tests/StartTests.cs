@@ -35,16 +35,18 @@ public class StartTests
             {
                 Form1.WriteSettingFile(program.SettingPath, App.Saved("TestGameEnd", program.Folder));
                 program.Start();
+                Thread.Sleep(6000);
                 // The icon sits at the right end of trayer's panel; a double click opens the settings window.
                 string icon = (Screen.PrimaryScreen.Bounds.Width - 13) + " 13";
-                string window = null;
                 Assert.True(Ui.WaitFor(() =>
                 {
                     Ui.Xdotool("mousemove " + icon + " click --repeat 2 --delay 80 1");
-                    return (window = ProgramProcess.VisibleWindow("艦撮 - 設定")) != null;
+                    return ProgramProcess.VisibleWindow("艦撮 - 設定") != null;
                 }, 30000));
+                // ShowInTaskbar makes the window anew, so it is looked up once it has settled.
                 // キャンセル, left of 終了, hides it and watches the key again.
-                ProgramProcess.ClickFromBottomRight(window, 120, 12);
+                Thread.Sleep(1000);
+                ProgramProcess.ClickFromBottomRight(ProgramProcess.VisibleWindow("艦撮 - 設定"), 120, 12);
                 Assert.True(Ui.WaitFor(() => ProgramProcess.VisibleWindow("艦撮 - 設定") == null));
 
                 // 終了 is the last item of the icon's menu.
