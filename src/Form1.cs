@@ -44,7 +44,6 @@ namespace KanColleScreenShot
         private Color picColor; //撮影で使用する背景色の設定値を一時的に代入しておく場所
         private string mainNameRule;
         private string subNameRule;
-        private Keys[] sskeys;
 
         private ImageCodecInfo imgFormat;
         private Dictionary<ImageCodecInfo, string> codecInfo_Extention = new Dictionary<ImageCodecInfo,string>();
@@ -260,7 +259,6 @@ namespace KanColleScreenShot
             num_height.Value = set.Height;
             mainNameRule = set.MainNameRule;
             subNameRule = set.SubNameRule;
-            sskeys = set.ScreenShotKey;
             KeySetInit(set.ScreenShotKey);
             cb_showNotice.Checked = set.ShowNotice;
             cb_showNoticeWithThumbnail.Checked = set.ShowNoticeWithThumbnail;
