@@ -678,8 +678,10 @@ namespace KanColleScreenShot
         private void OpenSetting()
         {
             StopKeyWatch();
-            Visible = true;
+            // ShowInTaskbar recreates the window; Mono leaves the old tab pages mapped over the new
+            // ones when it changes on a shown window, so it changes before the window shows.
             ShowInTaskbar = true;
+            Visible = true;
             WindowState = FormWindowState.Normal;
             SetFocus();
             Activate();

@@ -26,7 +26,7 @@ public class StartTests
     }
 
     [Fact]
-    public void 終了FromTheTrayAfterTheSettingsWindowWasClosedLeavesNoErrorLog()
+    public void CtrlTickedOnTheKeyTabOfTheSettingsWindowOpenedFromTheTrayIsSavedAnd終了LeavesNoErrorLog()
     {
         using (Process tray = Process.Start(new ProcessStartInfo("trayer", "--edge top --align right") { UseShellExecute = false }))
         using (ProgramProcess program = new ProgramProcess())
@@ -44,10 +44,18 @@ public class StartTests
                     return ProgramProcess.VisibleWindow("艦撮 - 設定") != null;
                 }, 30000));
                 // ShowInTaskbar makes the window anew, so it is looked up once it has settled.
-                // キャンセル, left of 終了, hides it and watches the key again.
+                // The window keeps its size, so the key tab's header and its Ctrl box, near the top
+                // left, are clicked from the bottom right too. 設定 saves, hides it and watches the key again.
                 Thread.Sleep(1000);
-                ProgramProcess.ClickFromBottomRight(ProgramProcess.VisibleWindow("艦撮 - 設定"), 120, 12);
+                string window = ProgramProcess.VisibleWindow("艦撮 - 設定");
+                ProgramProcess.ClickFromBottomRight(window, 362, 502);
+                Thread.Sleep(1000);
+                ProgramProcess.ClickFromBottomRight(window, 444, 371);
+                ProgramProcess.ClickFromBottomRight(window, 230, 12);
                 Assert.True(Ui.WaitFor(() => ProgramProcess.VisibleWindow("艦撮 - 設定") == null));
+                Settings saved = new Settings();
+                Assert.True(saved.SetSettingFromBinary(File.ReadAllBytes(program.SettingPath)));
+                Assert.Contains(Keys.ControlKey, saved.ScreenShotKey);
 
                 // 終了 is the last item of the icon's menu.
                 Ui.Xdotool("mousemove " + icon + " click 3");
