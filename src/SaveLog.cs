@@ -71,7 +71,7 @@ namespace KanColleScreenShot
 		{
 			// ToString() comes last and also carries inner exceptions.
 			return
-				time.ToString("'System Error 'yyyy'-'dd'-'MM'T'hh':'mm':'ss'.'fff") + "\n" +
+				time.ToString("'System Error 'yyyy'-'MM'-'dd'T'HH':'mm':'ss'.'fff") + "\n" +
 				"Message:\n" + e.Message +
 				"\nSource:\n" + e.Source +
 				"\nStackTrace:\n" + e.StackTrace +

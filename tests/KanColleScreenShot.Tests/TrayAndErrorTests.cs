@@ -62,6 +62,8 @@ public class TrayAndErrorTests
             string log = File.ReadAllText(LogPath, Encoding.Unicode);
             Assert.True(log.IndexOf("first report") < log.IndexOf("second report"));
             Assert.Contains("Message:\nfirst report", log);
+            // Year, month, day and a 24-hour clock.
+            Assert.StartsWith("System Error 2026-12-14T15:04:05.006\n", SaveLog.GetErrorInformation(new Exception(), new DateTime(2026, 12, 14, 15, 4, 5, 6)));
         }
         finally
         {
