@@ -68,6 +68,11 @@ namespace KanColleScreenShot
         /// True only while ScreenShot runs. New shots wait on it so captures never overlap.
         /// </summary>
         private bool isShooting;
+        /// <summary>
+        /// Held by KeyWatch and SuccessingShot from their wait on isShooting through their retries,
+        /// so the check and the set of isShooting are never split between two shots.
+        /// </summary>
+        private readonly object shotLock = new object();
 
         #endregion
 
@@ -889,21 +894,24 @@ namespace KanColleScreenShot
                     }
                     else
                     {
-                        while (isShooting) ;
-                        int n;
-                        // The first attempt plus up to MAX_SAVE_RETRY retries, which makes 11
-                        // calls in all. n reaches MAX_SAVE_RETRY only if every call failed, and
-                        // the application then exits.
-                        for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+                        lock (shotLock)
                         {
-                        }
-                        if (n >= MAX_SAVE_RETRY)
-                        {
-                            MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
-                                "保存エラー",
-                                MessageBoxButtons.OK,
-                                MessageBoxIcon.Warning);
-                            EndProcess();
+                            while (isShooting) ;
+                            int n;
+                            // The first attempt plus up to MAX_SAVE_RETRY retries, which makes 11
+                            // calls in all. n reaches MAX_SAVE_RETRY only if every call failed, and
+                            // the application then exits.
+                            for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+                            {
+                            }
+                            if (n >= MAX_SAVE_RETRY)
+                            {
+                                MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
+                                    "保存エラー",
+                                    MessageBoxButtons.OK,
+                                    MessageBoxIcon.Warning);
+                                EndProcess();
+                            }
                         }
                     }
                     #endregion
@@ -1136,19 +1144,22 @@ namespace KanColleScreenShot
         public void SuccessingShot(object o)
         {
             Settings set = (Settings)o;
-            while (isShooting) ;
-            int n;
-            // Same retry rule as a single shot: 11 failed saves in a row end the application.
-            for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+            lock (shotLock)
             {
-            }
-            if (n >= MAX_SAVE_RETRY)
-            {
-                MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
-                    "保存エラー",
-                    MessageBoxButtons.OK,
-                    MessageBoxIcon.Warning);
-                EndProcess();
+                while (isShooting) ;
+                int n;
+                // Same retry rule as a single shot: 11 failed saves in a row end the application.
+                for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+                {
+                }
+                if (n >= MAX_SAVE_RETRY)
+                {
+                    MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
+                        "保存エラー",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Warning);
+                    EndProcess();
+                }
             }
 
         }
