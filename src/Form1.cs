@@ -899,12 +899,12 @@ namespace KanColleScreenShot
                             while (isShooting) ;
                             int n;
                             // The first attempt plus up to MAX_SAVE_RETRY retries, which makes 11
-                            // calls in all. n reaches MAX_SAVE_RETRY only if every call failed, and
+                            // calls in all. n passes MAX_SAVE_RETRY only if every call failed, and
                             // the application then exits.
-                            for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+                            for (n = 0; n <= MAX_SAVE_RETRY && !ScreenShot(set); n++)
                             {
                             }
-                            if (n >= MAX_SAVE_RETRY)
+                            if (n > MAX_SAVE_RETRY)
                             {
                                 MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
                                     "保存エラー",
@@ -1149,10 +1149,10 @@ namespace KanColleScreenShot
                 while (isShooting) ;
                 int n;
                 // Same retry rule as a single shot: 11 failed saves in a row end the application.
-                for (n = 0; !ScreenShot(set) && n < MAX_SAVE_RETRY; n++)
+                for (n = 0; n <= MAX_SAVE_RETRY && !ScreenShot(set); n++)
                 {
                 }
-                if (n >= MAX_SAVE_RETRY)
+                if (n > MAX_SAVE_RETRY)
                 {
                     MessageBox.Show("画像の保存に関して回復不能なエラーが発生しました\nアプリケーションを強制終了します",
                         "保存エラー",
