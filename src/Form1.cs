@@ -1298,8 +1298,13 @@ namespace KanColleScreenShot
         private void ShowNotice()
         {
             // While a continuous capture is running, no notice is shown unless the setting allows
-            // it. The pending names and bitmap are left as they are.
-            if (!shotSet.ShowNoticeDuringSuccessing && isSuccessing) return;
+            // it. The pending names are left as they are; the full-size copy is disposed.
+            if (!shotSet.ShowNoticeDuringSuccessing && isSuccessing)
+            {
+                if (noticeBaseBitmap != null) noticeBaseBitmap.Dispose();
+                noticeBaseBitmap = null;
+                return;
+            }
             // An earlier notice is closed first. continueCount is cleared so its waiting thread
             // does not also close the new notice.
             if (nf != null && !(nf.IsDisposed))

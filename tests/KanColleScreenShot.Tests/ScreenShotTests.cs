@@ -147,7 +147,7 @@ public class ScreenShotTests
     public void NextPressModeShootsFromOnePressToTheNext()
     {
         using (GameWindow game = new GameWindow("TestGame"))
-        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringNextPush; s.ShotInterval = 200; }))
+        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringNextPush; s.ShotInterval = 200; s.ShowNotice = true; }))
         {
             Ui.Press("Print");
             Assert.True(Ui.WaitFor(() => app.Files().Length >= 3));
@@ -156,6 +156,8 @@ public class ScreenShotTests
             int count = app.Files().Length;
             Thread.Sleep(1000);
             Assert.Equal(count, app.Files().Length);
+            // The notices left out during the capture keep no copy of their picture.
+            Assert.Null(Ui.Get<Bitmap>(app.Form, "noticeBaseBitmap"));
         }
     }
 
