@@ -475,6 +475,7 @@ namespace KanColleScreenShot
                     if (fs.Read(data, 0, data.Length) != data.Length)
                     {
                         FileIOErrorMessage("ファイルを途中までしか読み込めませんでした", true);
+                        fs.Close();
                         return null;
                     }
                     fs.Close();
