@@ -464,6 +464,16 @@ namespace KanColleScreenShot
                     FileIOErrorMessage(e.Message, true);
                     return null;
                 }
+                catch (IOException e)
+                {
+                    FileIOErrorMessage(e.Message, true);
+                    return null;
+                }
+                catch (UnauthorizedAccessException e)
+                {
+                    FileIOErrorMessage(e.Message, true);
+                    return null;
+                }
 
 
                 byte[] data = new byte[fi.Length];
