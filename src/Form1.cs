@@ -258,7 +258,7 @@ namespace KanColleScreenShot
                 imgFormat = GetFormatList(set.Format.FormatDescription, combox_format, true, Char.IsLower(set.Extension, 2));
             tb_main_path.Text = set.MainImagePath;
             tb_sub_path.Text = set.SubImagePath;
-            cb_save_separately.Checked = set.SaveSeparateley;
+            cb_save_separately.Checked = set.SaveSeparately;
             num_watch_interval.Value = set.WatchInterval;
             num_width.Value = set.Width;
             num_height.Value = set.Height;
@@ -271,7 +271,7 @@ namespace KanColleScreenShot
             cb_showNoticeWithNames.Checked = set.ShowNoticeWithNames;
             cb_showNoticeDuringSuccessing.Checked = set.ShowNoticeDuringSuccessing;
             num_showTime.Value = set.ShowNoticeTime;
-            toolStripMenuItem_openSubFolder.Visible = set.SaveSeparateley;
+            toolStripMenuItem_openSubFolder.Visible = set.SaveSeparately;
         }
 
         private void GetSettingFromForm(ref Settings set)
@@ -292,7 +292,7 @@ namespace KanColleScreenShot
                 set.Extension = codecInfo_Extention[set.Format].ToUpper();
             set.MainImagePath = tb_main_path.Text;
             set.SubImagePath = tb_sub_path.Text;
-            set.SaveSeparateley = cb_save_separately.Checked;
+            set.SaveSeparately = cb_save_separately.Checked;
             set.WatchInterval = (long)num_watch_interval.Value;
             set.Height = (int)num_height.Value;
             set.Width = (int)num_width.Value;
@@ -435,7 +435,7 @@ namespace KanColleScreenShot
 
         private void SetMenuState(Settings set)
         {
-            toolStripMenuItem_openSubFolder.Visible = set.SaveSeparateley;
+            toolStripMenuItem_openSubFolder.Visible = set.SaveSeparately;
         }
 
         /// <summary>
@@ -1029,7 +1029,7 @@ namespace KanColleScreenShot
             // of a pair match.
             now = DateTime.Now;
             
-            baseName = CreateFilePath(set.MainImagePath, set.MainNameRule, set.Extension, ref lastMainName, now, ref lastMainDate, set.MainNameRuleWithDT, set.MainNameruleWithNum);
+            baseName = CreateFilePath(set.MainImagePath, set.MainNameRule, set.Extension, ref lastMainName, now, ref lastMainDate, set.MainNameRuleWithDT, set.MainNameRuleWithNum);
             if (baseName == null)
             {
                 MessageBox.Show("有効なファイル名を取得出来ません\n保存先フォルダのアクセス権、ドライブの空き容量、ファイル数などを確認してください",
@@ -1058,8 +1058,8 @@ namespace KanColleScreenShot
                     // The full image goes to the sub folder only when separate saving is on.
                     // Otherwise it shares the main folder and is kept apart only by its own name
                     // rule.
-                    subName = CreateFilePath(set.SaveSeparateley ? set.SubImagePath : set.MainImagePath,
-                            set.SubNameRule, set.Extension, ref lastSubName, now, ref lastSubDate, set.SubNameRuleWithDT, set.SubNameruleWithNum);
+                    subName = CreateFilePath(set.SaveSeparately ? set.SubImagePath : set.MainImagePath,
+                            set.SubNameRule, set.Extension, ref lastSubName, now, ref lastSubDate, set.SubNameRuleWithDT, set.SubNameRuleWithNum);
                     if (subName == null) 
                     {
                         MessageBox.Show("有効なファイル名を取得出来ません\n保存先フォルダのアクセス権、ドライブの空き容量、ファイル数などを確認してください",

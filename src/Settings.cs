@@ -73,7 +73,7 @@ namespace KanColleScreenShot
 		/// <summary>基底と成る画像が保存された画像のファイルパス　通知に利用</summary>
 		string subPath;
 		/// <summary>通常の画像と基底画像を別のフォルダに保存するかどうか</summary>
-		bool saveSepalately = false;
+		bool saveSeparately = false;
 		/// <summary>メインとなる画像の名前の規則の保存</summary>
 		string mainNameRule = @"kanss_\4y-\2M-\2d_\2H-\2m-\2s-\3f";
 		/// <summary>基底となる画像の名前の規則の保存</summary>
@@ -201,10 +201,10 @@ namespace KanColleScreenShot
 			set { subPath = value; }
 		}
 
-		public bool SaveSeparateley
+		public bool SaveSeparately
 		{
-			get { return saveSepalately; }
-			set { saveSepalately = value; }
+			get { return saveSeparately; }
+			set { saveSeparately = value; }
 		}
 
 		public long WatchInterval
@@ -275,7 +275,7 @@ namespace KanColleScreenShot
 			get { return mainNameRuleWithDT; }
 		}
 
-		public bool MainNameruleWithNum
+		public bool MainNameRuleWithNum
 		{
 			get { return mainNameRuleWithNum; }
 		}
@@ -285,7 +285,7 @@ namespace KanColleScreenShot
 			get { return subNameRuleWithDT; }
 		}
 
-		public bool SubNameruleWithNum
+		public bool SubNameRuleWithNum
 		{
 			get { return subNameRuleWithNum; }
 		}
@@ -621,7 +621,7 @@ namespace KanColleScreenShot
 						success = GetParamFromByteArray(dat, ref o, ref subPath);
 						break;
 					case Params.S_SAVE_SEPARATELY:
-						success = GetParamFromByteArray(dat, ref o, ref saveSepalately);
+						success = GetParamFromByteArray(dat, ref o, ref saveSeparately);
 						break;
 
 					case Params.S_SHOW_NOTICE:
@@ -669,7 +669,7 @@ namespace KanColleScreenShot
 						// The sub folder falls back to the main folder and separate saving is off,
 						// so base images go where main images go.
 						subPath = mainPath;//不足分の1つをここで補う
-						saveSepalately = false;
+						saveSeparately = false;
 						showNotice = true;
 						showNoticeWithThumbnail = true;
 						thumbnailIsLink = true;
@@ -913,7 +913,7 @@ namespace KanColleScreenShot
 
 			bin.AddRange(GetByteArray(Params.S_MAIN_IMAGE_PATH, MainImagePath));
 			bin.AddRange(GetByteArray(Params.S_SUB_IMAGE_PATH, SubImagePath));
-			bin.AddRange(GetByteArray(Params.S_SAVE_SEPARATELY, saveSepalately));
+			bin.AddRange(GetByteArray(Params.S_SAVE_SEPARATELY, saveSeparately));
 			bin.AddRange(GetByteArray(Params.S_WATCH_INTERVAL, watchInterval));
 
 			bin.AddRange(GetByteArray(Params.S_MAIN_NAME_RULE, mainNameRule));

@@ -24,7 +24,7 @@ public class ScreenShotTests
     public void KeyPressSavesTheTrimmedGameAreaAndTheWholeWindowInTheSubFolder()
     {
         using (GameWindow game = new GameWindow("TestGame"))
-        using (App app = new App("TestGame", s => { s.SaveBase = true; s.SaveSeparateley = true; s.SubImagePath = Path.Combine(s.MainImagePath, "sub"); }))
+        using (App app = new App("TestGame", s => { s.SaveBase = true; s.SaveSeparately = true; s.SubImagePath = Path.Combine(s.MainImagePath, "sub"); }))
         {
             Ui.Press("Print");
             string sub = Path.Combine(app.MainFolder, "sub");

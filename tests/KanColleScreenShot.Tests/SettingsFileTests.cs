@@ -31,7 +31,7 @@ public class SettingsFileTests
     [Fact]
     public void OlderFileLoadsWithDefaultsAfterItsMessage()
     {
-        byte[] old = File(1000, s => { s.SaveSeparateley = true; s.SubImagePath = "/tmp/other"; s.ShowNotice = false; }, NOTICE_AND_SUB);
+        byte[] old = File(1000, s => { s.SaveSeparately = true; s.SubImagePath = "/tmp/other"; s.ShowNotice = false; }, NOTICE_AND_SUB);
         Settings set = new Settings();
         bool loaded = false;
         Ui.Post(() => loaded = set.SetSettingFromBinary(old));
@@ -41,7 +41,7 @@ public class SettingsFileTests
         Assert.True(Ui.WaitFor(() => loaded));
         Assert.Equal("TestGame", set.Title);
         Assert.Equal("/tmp/shots", set.SubImagePath);
-        Assert.False(set.SaveSeparateley);
+        Assert.False(set.SaveSeparately);
         Assert.True(set.ShowNotice);
     }
 
