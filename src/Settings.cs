@@ -445,7 +445,7 @@ namespace KanColleScreenShot
 
 			// Written A, R, G, B, the argument order Color.FromArgb takes when reading it back.
 			List<byte> result = new List<byte>() { (byte)type };
-			result.AddRange(BitConverter.GetBytes(4));
+			result.AddRange(BitConverter.GetBytes(COLOR_SIZE));
 			result.Add(value.A);
 			result.Add(value.R);
 			result.Add(value.G);
@@ -532,7 +532,7 @@ namespace KanColleScreenShot
 			int p = 0;//読み出し数
 			int o = 0;//オフセット
 			int version = 0;
-			Params methodType = Params.S_ACTIVE_ONLY;
+			Params type = Params.S_ACTIVE_ONLY;
 
 			// The first four bytes are always the version, so dat must hold at least four bytes. A
 			// file from a newer version is refused before any field is touched.
@@ -549,8 +549,8 @@ namespace KanColleScreenShot
 			while (success && p < MAXIMUM_NUMBER_OF_SAVE_PARAMETERS && o < dat.Length)
 			{
 				// An unknown tag ends the load as a failure; its payload is not skipped.
-				methodType = (Params)dat[o++];
-				switch (methodType)
+				type = (Params)dat[o++];
+				switch (type)
 				{
 					case Params.S_TITLE:
 						success = GetParamFromByteArray(dat, ref o, ref title);
@@ -812,7 +812,7 @@ namespace KanColleScreenShot
 		private static bool GetParamFromByteArray(byte[] dat, ref int offset, ref Color param)
 		{
 			int length = 0;
-			if (!GetParamLength(dat, ref offset, ref length, 4))
+			if (!GetParamLength(dat, ref offset, ref length, COLOR_SIZE))
 			{
 				return false;
 			}
