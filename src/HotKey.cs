@@ -140,7 +140,7 @@ namespace KanColleScreenShot
 			hotKeyId = Convert.ToInt32(hotKeyModifiers * 256 | hotKeyKey);
 			// Same layout as the WM_HOTKEY lParam, modifiers in the low word and key in the high
 			// word. Ctrl with Snapshot gives 0x002C0002.
-			hotKeyLParam = new IntPtr((uint)((int)hotKeyModifiers | ((int)key) * 65536));
+			hotKeyLParam = new IntPtr(hotKeyModifiers | (uint)key * 65536);
 		}
 
 		private void SetKeys(Keys[] modifier, Keys key)
@@ -148,7 +148,7 @@ namespace KanColleScreenShot
 			uint mod = 0;
 			if (Array.IndexOf(modifier, Keys.Alt) >= 0)
 			{
-				mod++;
+				mod |= MOD_ALT;
 			}
 			if (Array.IndexOf(modifier, Keys.Control) >= 0)
 			{
@@ -209,7 +209,7 @@ namespace KanColleScreenShot
 		{
 			get
 			{
-				return (Keys)(int)hotKeyKey;
+				return (Keys)hotKeyKey;
 			}
 		}
 
