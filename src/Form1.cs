@@ -46,7 +46,7 @@ namespace KanColleScreenShot
         private string subNameRule;
 
         private ImageCodecInfo imgFormat;
-        private Dictionary<ImageCodecInfo, string> codecInfo_Extention = new Dictionary<ImageCodecInfo,string>();
+        private Dictionary<ImageCodecInfo, string> codecInfo_Extension = new Dictionary<ImageCodecInfo,string>();
         private Dictionary<string, ImageCodecInfo> codecName_List = new Dictionary<string,ImageCodecInfo>();
         private EncoderParameters eps = new EncoderParameters(1);
 
@@ -142,7 +142,7 @@ namespace KanColleScreenShot
             // The codec chosen while filling the list is written back, so the settings always name
             // an installed encoder and its extension.
             shotSet.Format = imgFormat;
-            shotSet.Extension = codecInfo_Extention[shotSet.Format];
+            shotSet.Extension = codecInfo_Extension[shotSet.Format];
             // An empty title means first run. Key watching starts and the window hides only once a
             // title exists. Otherwise the settings window stays open.
             if (!shotSet.Title.Equals(""))
@@ -287,9 +287,9 @@ namespace KanColleScreenShot
             set.ShotInterval = (long)num_shot_interval.Value;
             set.Format = codecName_List[combox_format.SelectedItem.ToString()];
             if (cb_ext_lower.Checked)
-                set.Extension = codecInfo_Extention[set.Format].ToLower();
+                set.Extension = codecInfo_Extension[set.Format].ToLower();
             else
-                set.Extension = codecInfo_Extention[set.Format].ToUpper();
+                set.Extension = codecInfo_Extension[set.Format].ToUpper();
             set.MainImagePath = tb_main_path.Text;
             set.SubImagePath = tb_sub_path.Text;
             set.SaveSeparately = cb_save_separately.Checked;
@@ -622,7 +622,7 @@ namespace KanColleScreenShot
         private ImageCodecInfo GetFormatList(string type, ComboBox listbox, bool showMessage, bool extIsLower)
         {
             ImageCodecInfo[] ics = ImageCodecInfo.GetImageEncoders();
-            codecInfo_Extention.Clear();
+            codecInfo_Extension.Clear();
             codecName_List.Clear();
             listbox.Items.Clear();
             type = type.ToLower();
@@ -630,12 +630,12 @@ namespace KanColleScreenShot
             for (int i = 0; i < ics.Length; i++)
             {
                 string typeNameNow = ics[i].FormatDescription.ToLower();
-                string exNow = GetExtention(ics[i].FilenameExtension, extIsLower);
+                string exNow = GetExtension(ics[i].FilenameExtension, extIsLower);
                 if (type != null && typeNameNow.Equals(type))
                 {
                     selectedIndex = i;
                 }
-                codecInfo_Extention.Add(ics[i], exNow);
+                codecInfo_Extension.Add(ics[i], exNow);
                 // Keys are the lower-case descriptions shown in the list, so the lookup on the
                 // selected item in GetSettingFromForm finds them.
                 codecName_List.Add(typeNameNow, ics[i]);
@@ -664,7 +664,7 @@ namespace KanColleScreenShot
         /// "*.JPG;*.JPEG;*.JPE;*.JFIF" gives ".JPG" (".jpg" when lower case is requested). Without
         /// lower case the text keeps the encoder's own case.
         /// </summary>
-        private string GetExtention(string exString, bool isLower)
+        private string GetExtension(string exString, bool isLower)
         {
             string[] eStr = exString.Split(new string[]{";"},StringSplitOptions.RemoveEmptyEntries);
             int ret=0;
@@ -830,7 +830,7 @@ namespace KanColleScreenShot
         /// Does nothing unless the watch is running. Continuous capture is restarted only if it was
         /// running, because StopKeyWatch ends it.
         /// </summary>
-        public void RestertKeyWatch(Settings setting)
+        public void RestartKeyWatch(Settings setting)
         {
             if (isWatching)
             {
@@ -968,7 +968,7 @@ namespace KanColleScreenShot
             }
         }
 
-        public void RestertSuccessingShot(Settings setting)
+        public void RestartSuccessingShot(Settings setting)
         {
             if (isSuccessing)
             {
@@ -1024,7 +1024,7 @@ namespace KanColleScreenShot
             }
 
             // 対象ウィンドウの画像を保存
-            Bitmap baseimage = GetWindowCapture.CaputureWindow(set.WindowHandle);
+            Bitmap baseimage = GetWindowCapture.CaptureWindow(set.WindowHandle);
             // One timestamp is used for both the trimmed and the full image, so date-based names
             // of a pair match.
             now = DateTime.Now;

@@ -25,7 +25,7 @@ namespace KanColleScreenShot
         /// <summary>
         /// ウィンドウを画面に表示されている通りに撮影します
         /// </summary>
-        public static Bitmap CaputureWindow(IntPtr hWnd)
+        public static Bitmap CaptureWindow(IntPtr hWnd)
         {
             RECT rect;
             GetWindowRect(hWnd, out rect);

@@ -32,7 +32,7 @@ namespace KanColleScreenShot
 		/// <summary>装飾キーとキー文字コードを1つにまとめたもの</summary>
 		IntPtr hotKeyLParam;
 		/// <summary>ホットキーがセットされているかの判定フラグ</summary>
-		bool isRegisterd = false;
+		bool isRegistered = false;
 
 		/// <summary>
 		/// ホットキーを監視対象のハンドルにセットします
@@ -63,7 +63,7 @@ namespace KanColleScreenShot
 		public HotKey(IntPtr handle, uint modifier, Keys key)
 		{
 			this.handle = handle;
-			isRegisterd = false;
+			isRegistered = false;
 			SetKeys(modifier, key);
 		}
 
@@ -76,7 +76,7 @@ namespace KanColleScreenShot
 		public HotKey(IntPtr handle, Keys[] modifier, Keys key)
 		{
 			this.handle = handle;
-			isRegisterd = false;
+			isRegistered = false;
 			SetKeys(modifier, key);
 		}
 
@@ -87,13 +87,13 @@ namespace KanColleScreenShot
 		{
 			// Refused while registered: changing the keys changes hotKeyId, and unregistering
 			// needs the id used at registration.
-			if (isRegisterd)
+			if (isRegistered)
 			{
 				return false;
 			}
 			SetKeys(modifier, key);
-			isRegisterd = RegisterHotKey(handle, hotKeyId, hotKeyModifiers, hotKeyKey);
-			return isRegisterd;
+			isRegistered = RegisterHotKey(handle, hotKeyId, hotKeyModifiers, hotKeyKey);
+			return isRegistered;
 		}
 
 		/// <summary>
@@ -102,12 +102,12 @@ namespace KanColleScreenShot
 		public bool Register()
 		{
 			// Registers whatever keys the constructor, SetKeys or SetHotKeys stored last.
-			if (isRegisterd)
+			if (isRegistered)
 			{
 				return false;
 			}
-			isRegisterd = RegisterHotKey(handle, hotKeyId, hotKeyModifiers, hotKeyKey);
-			return isRegisterd;
+			isRegistered = RegisterHotKey(handle, hotKeyId, hotKeyModifiers, hotKeyKey);
+			return isRegistered;
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace KanColleScreenShot
 		{
 			// Stores keys without registering; refused while registered for the same reason as
 			// Register.
-			if (isRegisterd)
+			if (isRegistered)
 			{
 				return false;
 			}
@@ -170,12 +170,12 @@ namespace KanColleScreenShot
 		/// </summary>
 		public bool Unregister()
 		{
-			if (!isRegisterd)
+			if (!isRegistered)
 			{
 				return false;
 			}
-			isRegisterd = !UnregisterHotKey(handle, hotKeyId);
-			return !isRegisterd;
+			isRegistered = !UnregisterHotKey(handle, hotKeyId);
+			return !isRegistered;
 		}
 
 		#region プロパティ

@@ -682,7 +682,7 @@ namespace KanColleScreenShot
 					{
 						// Modal dialog during loading; the caller sees the result only after the
 						// user closes it.
-						ShowDefferentVersionMessage(VERSION, version);
+						ShowDifferentVersionMessage(VERSION, version);
 						return true;
 					}
 				}
@@ -691,7 +691,7 @@ namespace KanColleScreenShot
 			return p == MAXIMUM_NUMBER_OF_SAVE_PARAMETERS;
 		}
 
-		private void ShowDefferentVersionMessage(int current, int file)
+		private void ShowDifferentVersionMessage(int current, int file)
 		{
 			String message = "読み込んだ設定ファイルは現行バージョン({0})よりも古いバージョンのファイル({1})です.\n一部設定に既定値が適用されていますので設定を見直してください";
 			MessageBox.Show(String.Format(message, GetVersionString(current), GetVersionString(file)), "古いバージョンの設定ファイルです", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
