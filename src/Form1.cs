@@ -247,7 +247,7 @@ namespace KanColleScreenShot
             cb_succession.Checked = set.SuccessionShot;
             if (set.SuccessionType == ShotType.DuringPush) rb_suc_while.Checked = true; else rb_suc_next.Checked = true;
             // Index 1 is the first letter after the leading dot, as in ".png". This needs an
-            // extension of at least two characters, and line 230 needs at least three.
+            // extension of at least two characters, and the index 2 below needs at least three.
             cb_ext_lower.Checked = Char.IsLower(set.Extension, 1);
             num_shot_interval.Value = set.ShotInterval;
             // Older settings may carry no codec, so the format is then found from the extension
@@ -1478,8 +1478,8 @@ namespace KanColleScreenShot
             {
                 GetSettingFromForm(ref shotSet);
                 SetMenuState(shotSet);
-                WindowHandleList temp = new WindowHandleList();
-                shotSet.WindowHandle = temp.GetTargetWindowHandle(shotSet.Title);
+                WindowHandleList windows = new WindowHandleList();
+                shotSet.WindowHandle = windows.GetTargetWindowHandle(shotSet.Title);
                 WriteSettingFile(settingFilePath, shotSet);
                 CloseSetting();
 
