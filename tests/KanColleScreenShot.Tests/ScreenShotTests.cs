@@ -28,7 +28,8 @@ public class ScreenShotTests
         {
             Ui.Press("Print");
             string sub = Path.Combine(app.MainFolder, "sub");
-            Assert.True(Ui.WaitFor(() => App.Files(sub).Length == 1));
+            // The file is there as soon as it is begun; the shot is over once isShooting is false again.
+            Assert.True(Ui.WaitFor(() => App.Files(sub).Length == 1 && !Ui.Get<bool>(app.Form, "isShooting")));
             Assert.Equal(new[] { "shot_0.png" }, app.Files());
             AssertSamePicture(game.Picture, Path.Combine(app.MainFolder, "shot_0.png"));
             using (Bitmap whole = new Bitmap(Path.Combine(sub, "base_0.png")))
@@ -47,8 +48,7 @@ public class ScreenShotTests
         using (App app = new App("TestGame", s => { s.AutoTriming = false; s.SaveBase = true; }))
         {
             Ui.Press("Print");
-            Assert.True(Ui.WaitFor(() => app.Files().Length == 1));
-            Thread.Sleep(500);
+            Assert.True(Ui.WaitFor(() => app.Files().Length == 1 && !Ui.Get<bool>(app.Form, "isShooting")));
             Assert.Equal(new[] { "shot_0.png" }, app.Files());
             using (Bitmap whole = new Bitmap(Path.Combine(app.MainFolder, "shot_0.png")))
                 Assert.Equal(new Size(860, 560), whole.Size);
@@ -130,10 +130,11 @@ public class ScreenShotTests
     public void HoldModeShootsWhileTheKeyIsHeld()
     {
         using (GameWindow game = new GameWindow("TestGame"))
-        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringPush; s.ShotInterval = 200; }))
+        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringPush; s.ShotInterval = 600; }))
         {
+            // The interval is longer than a shot takes, so no ticks queue up to shoot after the release.
             Ui.Xdotool("keydown Print");
-            Thread.Sleep(1500);
+            Thread.Sleep(2000);
             Ui.Xdotool("keyup Print");
             Thread.Sleep(1000);
             int count = app.Files().Length;
@@ -147,7 +148,7 @@ public class ScreenShotTests
     public void NextPressModeShootsFromOnePressToTheNext()
     {
         using (GameWindow game = new GameWindow("TestGame"))
-        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringNextPush; s.ShotInterval = 200; s.ShowNotice = true; }))
+        using (App app = new App("TestGame", s => { s.SuccessionShot = true; s.SuccessionType = ShotType.DuringNextPush; s.ShotInterval = 600; s.ShowNotice = true; }))
         {
             Ui.Press("Print");
             Assert.True(Ui.WaitFor(() => app.Files().Length >= 3));
