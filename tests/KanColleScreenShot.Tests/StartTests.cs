@@ -35,11 +35,7 @@ public class StartTests
             {
                 Form1.WriteSettingFile(program.SettingPath, App.Saved("TestGameEnd", program.Folder));
                 // The icon is added only to a tray that is there: trayer shows its panel once its tray is up.
-                Assert.True(Ui.WaitFor(() =>
-                {
-                    using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --onlyvisible --name ^panel$") { UseShellExecute = false, RedirectStandardOutput = true }))
-                        return search.StandardOutput.ReadToEnd().Trim() != "";
-                }, 30000));
+                Assert.True(Ui.WaitFor(() => ProgramProcess.VisibleWindow("panel") != null, 30000));
                 program.Start();
                 Thread.Sleep(6000);
                 // The icon sits at the right end of trayer's panel; a double click opens the settings window.
